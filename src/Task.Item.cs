@@ -470,7 +470,7 @@ namespace PELDEBEX.ServerCluster.Task
 			this.Id = reader.ReadGuid();
 			// Order and width of every read must match WriteDataTo exactly; reading a field in a
 			// different position shifts every later field.
-			this.Version = (int)reader.ReadUInt16();
+			this.Version = reader.ReadUInt16();
 			this.Timestamp = reader.ReadDateTime();
 
 			this.IsRemoved = reader.ReadBoolean();
@@ -598,7 +598,7 @@ namespace PELDEBEX.ServerCluster.Task
 			this.ModifiedOn = DateTime.UtcNow;
 			// Records the task's percent and status at the moment the entry is made; later task
 			// changes do not alter this entry.
-			this.PercentComplete = (float)task.PercentComplete;
+			this.PercentComplete = task.PercentComplete;
 			// Status returns a new TaskProperty when no status is stored, so this does not throw
 			// for a task without one.
 			this.Status = task.Status.Id;
