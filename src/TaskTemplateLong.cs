@@ -14,19 +14,19 @@ public class TaskTemplateLong
   #region Fields
 
   [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-  private PELDEBEX.ServerCluster.Task.TaskTemplate m_taskTemplate;
+  private TaskTemplate m_taskTemplate;
 
   /// <summary>
   /// Popup and email reminders sit in their own slots; null means that reminder is not set.
   /// </summary>
   [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-  private PELDEBEX.ServerCluster.Task.TaskReminderTemplate m_popupReminder;
+  private TaskReminderTemplate m_popupReminder;
 
   [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-  private PELDEBEX.ServerCluster.Task.TaskReminderTemplate m_emailReminder;
+  private TaskReminderTemplate m_emailReminder;
 
   [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-  private IList<PELDEBEX.ServerCluster.Task.TaskAttachmentTemplate> m_attachments;
+  private IList<TaskAttachmentTemplate> m_attachments;
 
   [DebuggerBrowsable(DebuggerBrowsableState.Never)]
   private IList<Guid> m_assignedTo;
